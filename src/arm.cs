@@ -163,7 +163,7 @@ public class arm : MonoBehaviour {
 	public Vector3 getPoint(float t)
 	{
 		t = Mathf.Clamp(t,0f,1f);
-		float maxpoint = (segments+1) * 100;
+		float maxpoint = (segments-1) * 100;
 		int fakeVal = (int)Mathf.Lerp(0, maxpoint, t);
 		int i = 0;
 		Vector3 closest = Vector3.Lerp(points[i],points[i+1],fakeVal/100f);

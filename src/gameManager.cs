@@ -28,6 +28,7 @@ public class gameManager : MonoBehaviour {
         getCoinCount();
         getHighscore();
         getScore();
+        foreach (shopItem item in items) { item.active = PlayerPrefs.GetInt(item.name) == 1; }
         dumbellStartPosition = dumbell.transform.position;
     }
 
