@@ -195,13 +195,13 @@ public class arm : MonoBehaviour {
 	public Vector3 getDirection(float t)
 	{
 		t = Mathf.Clamp(t,0f,1f);
-		float maxpoint = (segments+1) * 100;
+		float maxpoint = (segments-1) * 100;
 		int fakeVal = (int)Mathf.Lerp(0, maxpoint, t);
 		int i = 0;
-		Vector3 direction = Vector3.Lerp(points[i],points[i+1],fakeVal/100f);
+		Vector3 direction = points[i] - points[i+1];
 		if(t > .95f)
 		{
-			return points[segments - 1];
+			return points[segments - 2] - points[segments - 1];
 		}
 		if(fakeVal > 100 && fakeVal < 1000)
 		{
@@ -213,7 +213,7 @@ public class arm : MonoBehaviour {
 			string fuck = fakeVal.ToString()[0].ToString() + fakeVal.ToString()[1].ToString();
 			int.TryParse(fuck, out i);
 
-			direction = points[i] - points[i-1];
+			direction = points[i] - points[i+1];
 		}
 
 		return direction;

@@ -81,6 +81,10 @@ public class finger : MonoBehaviour {
 		double f_LerpY = 0.75f * System.Math.Sin (f_AngleInRads);
 		Vector3 final = new Vector2 ((float)f_LerpX, (float)f_LerpY) + knuckle;
 		lineRenderer.SetPosition(3, final);
+		for (int i = 0; i < col.Count; i++)
+		{
+			col[i].transform.position = lineRenderer.GetPosition (i);
+		}
 	}
 
 	

@@ -15,6 +15,7 @@ public class limbcontroller : MonoBehaviour
     void Update()
     {
     if(active){
+        if(touchID >= Input.touchCount) return;
         Vector3 fingerPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(touchID).position);
         float dist = Vector3.Distance(fingerPos, transform.position);
         

@@ -161,7 +161,11 @@ public class GameTests : IDisposable
     [Fact]
     public void OneFingerDrivesTheNearerHandAndTheArmLineRunsFromShoulderToHand()
     {
-        Run($"touch {RightX} {TopY}", "frames 30");
+        TextWriter stderr = Console.Error, errors = new StringWriter();
+        Console.SetError(errors);
+        Run("frames 1", $"touch {RightX} {TopY}", "frames 30");
+        Console.SetError(stderr);
+        Assert.DoesNotContain("limbcontroller", errors.ToString());
         Assert.True(GM.right.transform.position.y > 2.5f);
         Assert.True(GM.left.transform.position.y < -2.5f);
         arm arm = Scene0.bar.right;
@@ -176,21 +180,29 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void GetPointGivesAPointOnTheArmLineForEveryT()
+    public void GetPointAndGetDirectionFollowTheArmLineForEveryT()
     {
+        Scene0.bar.right.segments = 9;
         Hold(BottomY, 10);
         arm arm = Scene0.held.arm;
         LineRenderer line = arm.GetComponent<LineRenderer>();
-        for (float t = 0; t <= 1; t += 0.005f) { arm.getPoint(t); }
+        for (float t = 0; t <= 1; t += 0.005f) { arm.getPoint(t); Scene0.bar.right.getDirection(t); }
         AssertNear(Vector3.Lerp(line.GetPosition(17), line.GetPosition(18), 0.67f), arm.getPoint(0.93f));
+        foreach ((float t, int i) in new[] { (0.02f, 0), (0.3f, 5), (0.6f, 11), (1f, 18) })
+        {
+            AssertNear(line.GetPosition(i) - line.GetPosition(i + 1), arm.getDirection(t));
+        }
     }
 
     [Fact]
     public void TheFingerAndLegLinesFollowTheirEnds()
     {
+        Scene0.leftFinger.colliders = true;
         Hold(BottomY, 10);
         LineRenderer finger = Scene0.leftFinger.GetComponent<LineRenderer>();
         Assert.Equal(4, finger.positionCount);
+        var spheres = (System.Collections.Generic.List<GameObject>)typeof(finger).GetField("col", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Scene0.leftFinger);
+        for (int i = 0; i < 4; i++) { AssertNear(finger.GetPosition(i), spheres[i].transform.position); }
         AssertNear(Scene0.leftFinger.p1.position, finger.GetPosition(0), 0.2f);
         Assert.Equal(0.75f, Vector3.Distance(finger.GetPosition(2), finger.GetPosition(3)), 4);
         armOriginal leg = Scene0.leftLeg;
