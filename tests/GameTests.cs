@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityStub;
 using Xunit;
@@ -201,7 +203,7 @@ public class GameTests : IDisposable
         Hold(BottomY, 10);
         LineRenderer finger = Scene0.leftFinger.GetComponent<LineRenderer>();
         Assert.Equal(4, finger.positionCount);
-        var spheres = (System.Collections.Generic.List<GameObject>)typeof(finger).GetField("col", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Scene0.leftFinger);
+        var spheres = (List<GameObject>)typeof(finger).GetField("col", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scene0.leftFinger);
         for (int i = 0; i < 4; i++) { AssertNear(finger.GetPosition(i), spheres[i].transform.position); }
         AssertNear(Scene0.leftFinger.p1.position, finger.GetPosition(0), 0.2f);
         Assert.Equal(0.75f, Vector3.Distance(finger.GetPosition(2), finger.GetPosition(3)), 4);
