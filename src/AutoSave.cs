@@ -1,14 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// OnGUI can run several times per frame; the slider value lives in New_Element_1 between calls,
+/// OnGUI can run several times per frame; sliderValue keeps the slider's value between calls,
 /// ranging 0 to 5.
 /// </summary>
 public class AutoSave : MonoBehaviour
 {
-    float New_Element_1;
-
-    public AutoSave() { }
+    float sliderValue;
 
     void OnGUI() {
 
@@ -16,7 +14,7 @@ public class AutoSave : MonoBehaviour
         if (GUI.Button(new Rect(178.3f, 177.26f, 155.3f, 23.52f), new GUIContent("Down Center", ""))) { }
 
         // Make a vertical slider.
-        New_Element_1 = GUI.VerticalSlider(new Rect(197.3f, 133.32f, 3.9f, 142.5f), New_Element_1, 0.0F, 5.0F);
+        sliderValue = GUI.VerticalSlider(new Rect(197.3f, 133.32f, 3.9f, 142.5f), sliderValue, 0.0F, 5.0F);
 
 
     }
