@@ -7,18 +7,18 @@ public class hairManager : MonoBehaviour
    private void Update() {
        try
        {
-            hair.sprite = GetBookByAuthor(PlayerPrefs.GetString("current"));;
+            hair.sprite = GetHairByName(PlayerPrefs.GetString("current"));
        }
        catch (System.Exception)
        {
            hair.sprite = null;
        }
    }
-   public Sprite GetBookByAuthor(string search)
+   public Sprite GetHairByName(string search)
    {
-       shopItem theBook = (from c in gameManager.GM.items
-                           where c.name == search
-                           select c).FirstOrDefault();
-       return theBook.hairSprite;
+       shopItem item = (from c in gameManager.GM.items
+                        where c.name == search
+                        select c).FirstOrDefault();
+       return item.hairSprite;
    }
 }
