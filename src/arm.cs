@@ -127,16 +127,16 @@ public class arm : MonoBehaviour {
 			float seg = segments /100f;
 			float s = i / seg / 100;
 			float width =  widthCurve.Evaluate(s)/4; 
-			Vector2 mousePosition = lineRenderer.GetPosition(i-1) - lineRenderer.GetPosition(i);
-			Vector3 mousePositionPerpendicular = Vector3.Cross(mousePosition, Vector3.forward).normalized;
-			Vector2 point = (mousePositionPerpendicular * width / 2) + lineRenderer.GetPosition(i-1);
-			Vector2 point2 = (-(mousePositionPerpendicular * width / 2)) + lineRenderer.GetPosition(i-1);
+			Vector2 segment = lineRenderer.GetPosition(i-1) - lineRenderer.GetPosition(i);
+			Vector3 perpendicular = Vector3.Cross(segment, Vector3.forward).normalized;
+			Vector2 point = (perpendicular * width / 2) + lineRenderer.GetPosition(i-1);
+			Vector2 point2 = (-(perpendicular * width / 2)) + lineRenderer.GetPosition(i-1);
 			points.Insert(0, point2);
 			points.Add(point);
 			if(i == segments-1)
 			{
-				point = (mousePositionPerpendicular * width / 2) + lineRenderer.GetPosition(i);
-				point2 = (-(mousePositionPerpendicular * width / 2)) + lineRenderer.GetPosition(i);
+				point = (perpendicular * width / 2) + lineRenderer.GetPosition(i);
+				point2 = (-(perpendicular * width / 2)) + lineRenderer.GetPosition(i);
 				points.Insert(0, point2);
 				points.Add(point);
 			}
@@ -178,15 +178,14 @@ public class arm : MonoBehaviour {
 		}
 		if(fakeVal >= 1000 )
 		{
-			float u = returnHund(fakeVal, 2);
-			string fuck = fakeVal.ToString()[0].ToString() + fakeVal.ToString()[1].ToString();
-			int.TryParse(fuck, out i);
+			string firstTwoDigits = fakeVal.ToString()[0].ToString() + fakeVal.ToString()[1].ToString();
+			int.TryParse(firstTwoDigits, out i);
 
 			float tHold = 0.5f;
 			string holder = fakeVal.ToString();
 			holder = holder.Remove(0,2);
 			float.TryParse(holder, out tHold);
-			closest = Vector3.Lerp(points[i],points[i+1],(float)tHold/100f);
+			closest = Vector3.Lerp(points[i],points[i+1],tHold/100f);
 		}
 
 		return closest;
@@ -210,8 +209,8 @@ public class arm : MonoBehaviour {
 		}
 		if(fakeVal >= 1000 )
 		{
-			string fuck = fakeVal.ToString()[0].ToString() + fakeVal.ToString()[1].ToString();
-			int.TryParse(fuck, out i);
+			string firstTwoDigits = fakeVal.ToString()[0].ToString() + fakeVal.ToString()[1].ToString();
+			int.TryParse(firstTwoDigits, out i);
 
 			direction = points[i] - points[i+1];
 		}
@@ -223,9 +222,9 @@ public class arm : MonoBehaviour {
 	int removeFirstDigit(int num)
 	{
 		if (num < 10) return num;
-		string stupid = string.Empty + num;
+		string digits = string.Empty + num;
 		int i = 0;
-		int.TryParse(stupid.Substring(1), out i);
+		int.TryParse(digits.Substring(1), out i);
 		return i;
 	}
 
