@@ -99,12 +99,12 @@ public class armOriginal : MonoBehaviour {
 			Vector2 pa =  Vector3.LerpUnclamped(p1.position, elbowPosition, s );
 			Vector2 pb =  Vector3.LerpUnclamped(elbowPosition, p2.position, s );
 			Vector2 pc = Vector3.LerpUnclamped(pa, pb, s + 0.1f);
-			Vector3 index = new Vector3(pc.x, pc.y, p2.position.z);
+			Vector3 point = new Vector3(pc.x, pc.y, p2.position.z);
 			if(colliders)
 			{
-				col[i].transform.position = index;
+				col[i].transform.position = point;
 			}
-			lineRenderer.SetPosition(i, index);
+			lineRenderer.SetPosition(i, point);
 		}
 	}
 
