@@ -227,15 +227,4 @@ public class arm : MonoBehaviour {
 		int.TryParse(digits.Substring(1), out i);
 		return i;
 	}
-
-	float returnHund(int x, int z)
-	{
-		int total = x.ToString().Length-z;
-		int number = 1;
-		for(int i=0; i<total; i++)
-		{
-			number *=10;
-		}
-		return number;
-	}
 }
